@@ -6,8 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 
-namespace UnityEngine.Events { }
-
 namespace UnityEngine
 {
     public enum KeyCode { Escape = 27 }   // ConsoleKey's value: a terminal's key maps over
