@@ -21,7 +21,7 @@ public class PageScript : MonoBehaviour
     int CurrentDialog;                        // Index of current dialog
 
     float TimeOut=float.MaxValue;             // forever
-    AudioSource AS;                           // AudioSource component
+    AudioSource Audio;                        // AudioSource component
 
     private enum enumDialogState
     {
@@ -37,11 +37,11 @@ public class PageScript : MonoBehaviour
 
     public void Begin()               // start display page
     {
-        AS = GetComponent<AudioSource>();  // Get AudioSourceComponent
+        Audio = GetComponent<AudioSource>();  // Get AudioSourceComponent
         DialogState = enumDialogState.BEGIN;
 
         TimeOut = Time.time + StartDelay;     // Add delay
-        if (SoundClip != null) { AS.PlayOneShot(SoundClip); }  // play independent AudioClip
+        if (SoundClip != null) { Audio.PlayOneShot(SoundClip); }  // play independent AudioClip
     }
 
 
@@ -62,7 +62,7 @@ public class PageScript : MonoBehaviour
 
             case enumDialogState.SET:                      // open dialog
                 Dialogs[CurrentDialog].Balloon.SetActive(true);       // show balloon
-                AS.PlayOneShot(Dialogs[CurrentDialog].Clip);          // play speaking clip
+                Audio.PlayOneShot(Dialogs[CurrentDialog].Clip);       // play speaking clip
                 TimeOut = Time.time + Dialogs[CurrentDialog].Clip.length;  // wait until audio clip is done ...
                 DialogState = enumDialogState.DELAY;
                 break;
